@@ -1,0 +1,128 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Net.Cache;
+using System.Xml.Serialization;
+
+namespace FmUpdater
+{
+    /// <summary>
+    /// Checks for application updates
+    /// </summary>
+    public static class AppUpdater
+    {
+        #region Constants
+
+        private const string UpdateRequestStingBase = @"https://update.appvendor.example?";
+
+        #endregion //Constants
+
+        #region Properties
+
+        /// <summary>
+        /// Gets the information about an update.
+        /// </summary>
+        public static UpdateInfo UpdateInformation { get; private set; }
+
+        #endregion //Properties
+
+        #region Methods
+
+        /// <summary>
+        /// Checks for update. 
+        /// If check is successfull the <see cref="UpdateInformation"/> will be set and <see cref="UpdateStatus"/> will be returned.
+        /// If check is not successfull the <see cref="UpdateInformation"/> will be set to <see cref="UpdateInfo.Empty"/> and <see cref="UpdateStatus.Failed"/> will be returned.
+        /// </summary>
+        public static UpdateStatus CheckForUpdate(AppType applicationType, Version currentVersion, CultureInfo culture)
+        {
+            string updateInfoUrl = MakeUpdateInfoUrl(applicationType, currentVersion, culture);
+
+            UpdateInformation = GetUpdateInfo(updateInfoUrl);
+
+            if (UpdateInformation == UpdateInfo.Empty) //Failed
+            {
+                return UpdateStatus.Failed;
+            }
+            
+            if (new Version(UpdateInformation.AppVersion) > currentVersion)
+            {
+                return UpdateStatus.NewVersion;
+            }
+        
+            return UpdateStatus.UpToDate;    
+        }
+
+        private static string MakeUpdateInfoUrl(AppType applicationType , Version version, CultureInfo culture)
+        {
+            string appName = applicationType.GetString();
+
+            string lang = culture.TwoLetterISOLanguageName;
+            if (lang == "ja")
+            {
+                lang = "jp";
+            }
+
+            string updateRequestSting = UpdateRequestStingBase + "id=" + appName + "&hl=" + lang + "&v=" + version;
+            return updateRequestSting;
+        }
+
+        private static UpdateInfo GetUpdateInfo(string updateInfoUrl)
+        {
+            string manifest;
+            return GetManifest(updateInfoUrl, out manifest) == OperationResult.Success 
+                ? ParseManifest(manifest) 
+                : UpdateInfo.Empty;
+        }
+
+        private static UpdateInfo ParseManifest(string manifest)
+        {
+            try
+            {
+                StringReader reader = new StringReader(manifest);
+                XmlSerializer xmlSerializer = new XmlSerializer(typeof(UpdateInfo));
+                return (UpdateInfo)xmlSerializer.Deserialize(reader);
+            }
+            catch (Exception)
+            {
+                return UpdateInfo.Empty;
+            }
+        }
+
+
+        private static OperationResult GetManifest(string url, out string manifest)
+        {
+            var request = WebRequest.Create(url);
+            request.CachePolicy = new HttpRequestCachePolicy(HttpRequestCacheLevel.NoCacheNoStore);
+
+            try
+            {
+                var responce = request.GetResponse();
+                if (responce != null)
+                {
+                    var responceStream = responce.GetResponseStream();
+                    if (responceStream == null)
+                    {
+                        throw new WebException("Responce stream is null");
+                    }
+
+                    StreamReader sr = new StreamReader(responceStream);
+                    manifest = sr.ReadToEnd().Trim();
+                }
+                else
+                {
+                    throw new WebException("Responce is null");
+                }
+            }
+            catch (Exception)
+            {
+                manifest = String.Empty;
+                return OperationResult.Failed;
+            }
+
+            return OperationResult.Success;
+        }
+
+        #endregion //Methods
+    }
+}

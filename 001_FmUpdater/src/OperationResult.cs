@@ -1,0 +1,17 @@
+namespace FmUpdater
+{
+    /// <summary>
+    /// Represents result of operation.
+    /// </summary>
+    public enum OperationResult
+    {
+        /// <summary>
+        /// Success
+        /// </summary>
+        Success,
+        /// <summary>
+        /// Failed
+        /// </summary>
+        Failed
+    }
+}

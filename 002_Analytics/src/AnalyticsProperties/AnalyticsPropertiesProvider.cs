@@ -1,0 +1,32 @@
+using System;
+using System.Net.Http;
+using Newtonsoft.Json;
+
+namespace Analytics.AnalyticsProperties
+{
+	public class AnalyticsPropertiesProvider
+	{
+		private readonly HttpClient _client;
+		private readonly Uri _analyticsSettingsUri;
+
+		public AnalyticsPropertiesProvider(HttpClient client, Uri analyticsSettingsUri)
+		{
+			_client = client;
+			_analyticsSettingsUri = analyticsSettingsUri;
+		}
+
+		public AnalyticsProperties GetAnalyticsProperties(AnalyticsProperties defaulValueProperties)
+		{
+			AnalyticsProperties result = defaulValueProperties;
+			try
+			{
+				result = JsonConvert.DeserializeObject<AnalyticsProperties>(
+					_client.GetStringAsync(_analyticsSettingsUri).Result) ?? defaulValueProperties;
+			}
+			catch(Exception)
+			{
+			}
+			return result;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Analytics.Events.FVC
+{
+	public enum AddedItemType
+	{
+		Unknown,
+		Video,
+		Audio,
+		Photo,
+		Dvd,
+		Url
+	}
+}

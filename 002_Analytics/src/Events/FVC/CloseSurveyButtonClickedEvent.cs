@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class CloseSurveyButtonClickedEvent : IEvent
+    {
+        public CloseSurveyButtonClickedEvent()
+        {
+        }
+    }
+}

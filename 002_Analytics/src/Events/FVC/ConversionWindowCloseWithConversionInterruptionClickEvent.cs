@@ -1,0 +1,12 @@
+namespace Analytics.Events.FVC
+{
+    public class ConversionWindowCloseWithConversionInterruptionClickEvent : IEvent
+    {
+        public string Format { get; }
+
+        public ConversionWindowCloseWithConversionInterruptionClickEvent(string format)
+        {
+            Format = format;
+        }
+    }
+}

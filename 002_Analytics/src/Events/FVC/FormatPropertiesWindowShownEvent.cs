@@ -1,0 +1,12 @@
+namespace Analytics.Events.FVC
+{
+    public class FormatPropertiesWindowShownEvent : IEvent
+    {
+        public FormatPropertiesWindowShownEvent(string format)
+        {
+            Format = format;
+        }
+
+        public string Format { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class ShowInsertKeyWindowEvent : IEvent
+    {
+        public ShowInsertKeyWindowEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class ShowMainWindowFirstTimeEvent : IEvent
+    {
+        public ShowMainWindowFirstTimeEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class VideoPreviewEditorButtonClickEvent : IEvent
+    {
+        public VideoPreviewEditorButtonClickEvent()
+        {
+        }
+    }
+}

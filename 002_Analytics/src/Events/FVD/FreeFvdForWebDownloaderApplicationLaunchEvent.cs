@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVD
+{
+    public class FreeFvdForWebDownloaderApplicationLaunchEvent : IEvent
+    {
+        public FreeFvdForWebDownloaderApplicationLaunchEvent()
+        {
+        }
+    }
+}

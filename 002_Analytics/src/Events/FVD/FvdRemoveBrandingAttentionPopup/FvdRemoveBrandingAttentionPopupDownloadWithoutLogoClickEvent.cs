@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVD.FvdRemoveBrandingAttentionPopup
+{
+    public class FvdRemoveBrandingAttentionPopupDownloadWithoutLogoClickEvent : IEvent
+    {
+        public FvdRemoveBrandingAttentionPopupDownloadWithoutLogoClickEvent()
+        {
+        }
+    }
+}

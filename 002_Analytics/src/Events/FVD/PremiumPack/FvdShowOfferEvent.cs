@@ -1,0 +1,12 @@
+namespace Analytics.Events.FVD.PremiumPack
+{
+    /// <summary>
+    ///     Событие о демонстрации окна с пакетом
+    /// </summary>
+    public class FvdShowOfferEvent : IEvent
+    {
+        public FvdShowOfferEvent()
+        {
+        }
+    }
+}

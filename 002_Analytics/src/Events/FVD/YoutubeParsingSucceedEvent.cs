@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVD
+{
+    public class YoutubeParsingSucceedEvent : IEvent
+    {
+        public YoutubeParsingSucceedEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Analytics.Events.KingLevel
+{
+    public class ExitOfferClosed : IEvent
+    {
+        public App Application { get; }
+
+        public ExitOfferClosed(App application)
+        {
+            Application = application;
+        }
+    }
+}

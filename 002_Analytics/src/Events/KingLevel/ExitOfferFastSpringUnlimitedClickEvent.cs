@@ -1,0 +1,12 @@
+namespace Analytics.Events.KingLevel
+{
+    public class ExitOfferFastSpringUnlimitedClickEvent : IEvent
+    {
+        public App Application { get; }
+
+        public ExitOfferFastSpringUnlimitedClickEvent(App application)
+        {
+            Application = application;
+        }
+    }
+}

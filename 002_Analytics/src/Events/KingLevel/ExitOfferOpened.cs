@@ -1,0 +1,12 @@
+namespace Analytics.Events.KingLevel
+{
+    public class ExitOfferOpened : IEvent
+    {
+        public App Application { get; }
+
+        public ExitOfferOpened(App application)
+        {
+            Application = application;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Analytics.Events.KingLevel
+{
+    public class ExitOfferPaddleUnlimitedClickEvent : IEvent
+    {
+        public App Application { get; }
+
+        public ExitOfferPaddleUnlimitedClickEvent(App application)
+        {
+            Application = application;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Analytics.Events.KingLevel
+{
+    public class ExitOfferPayPalUnlimitedClickEvent : IEvent
+    {
+        public App Application { get; }
+
+        public ExitOfferPayPalUnlimitedClickEvent(App application)
+        {
+            Application = application;
+        }
+    }
+}

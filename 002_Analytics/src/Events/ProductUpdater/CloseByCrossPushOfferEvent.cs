@@ -1,0 +1,9 @@
+namespace Analytics.Events.ProductUpdater
+{
+    public class CloseByCrossPushOfferEvent : IEvent
+    {
+        public CloseByCrossPushOfferEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Analytics
+{
+	public interface IAnalyticsSender
+	{
+		bool Send(IEvent @event);
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Linq;
+
+namespace SplitTesting
+{
+    [AttributeUsage(AttributeTargets.All)]
+    public sealed class ShouldBeRemovedWithFeatureAttribute : Attribute
+    {
+        //This is a positional argument
+        public ShouldBeRemovedWithFeatureAttribute(Type t)
+        {
+
+        }
+    }
+}

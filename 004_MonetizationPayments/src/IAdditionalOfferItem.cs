@@ -1,0 +1,9 @@
+namespace Monetization.Payments
+{
+    public interface IAdditionalOfferItem
+    {
+        Products Product { get; }
+        OfferType Type { get; }
+        decimal Price { get; }
+    }
+}

@@ -1,0 +1,16 @@
+namespace Monetization.Payments
+{
+    public interface IOffer
+    {
+        decimal TotalPrice { get; }
+        decimal PreviousPrice { get; }
+        decimal Price { get; }
+        decimal DiscountAmount { get; }
+        Products Product { get; }
+        PackType Pack { get; }
+        OfferType Type { get; }
+        Currency Currency { get; }
+        string Coupon { get; }
+        IAdditionalOfferItem[] AdditionalItems { get; }
+    }
+}

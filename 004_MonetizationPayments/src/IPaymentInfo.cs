@@ -1,0 +1,12 @@
+using System;
+
+namespace Monetization.Payments
+{
+    public interface IPaymentInfo
+    {
+        Guid PaymentSessionId { get; }
+        IOffer Offer { get; }
+
+        string PurchaseFormSource { get; }
+    }
+}

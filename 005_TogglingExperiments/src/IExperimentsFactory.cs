@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Toggling.Experiments
+{
+    public interface IExperimentsFactory<out TExperimentInfo>
+    {
+        IEnumerable<TExperimentInfo> GetExperiments();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Toggling.Experiments
+{
+    public interface IStorageKeyProvider
+    {
+        string GetKey(Type experiment);
+    }
+}

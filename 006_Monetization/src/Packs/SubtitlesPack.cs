@@ -1,0 +1,18 @@
+using Common.Tools;
+using Common.Tools.License;
+using Monetization.Payments;
+using Monetization.Services;
+
+namespace Monetization.Packs
+{
+	/// <summary>
+	/// Adds nothing to BasePack; only the type is different.
+	/// </summary>
+	public class SubtitlesPack : BasePack
+	{
+		public SubtitlesPack(ILicenseStorage licenseStorage, ILicenseChecker licenseChecker)
+			: base(licenseStorage, licenseChecker)
+		{
+		}
+	}
+}

@@ -1,0 +1,113 @@
+using System.Collections.Generic;
+using Monetization.Payments.PriceProvidersInterfaces;
+using Toggling;
+
+namespace Monetization.Payments
+{
+	/// <summary>
+	/// The currency is read once in the constructor and shared by every offer this instance builds.
+	/// </summary>
+	public class PackOffersFactory : IPackOffersFactory
+	{
+		private readonly Currency _currency;
+
+		public PackOffersFactory(IOfferCurrencyProvider offerCurrencyProvider)
+		{
+			_currency = offerCurrencyProvider.GetCurrency();
+		}
+
+		public IEnumerable<IOffer> GetMegaPackEverywhereOffers(
+			ISubscriptionPricesProvider subscriptionPricesProvider)
+		{
+			// Hard cast: a provider that does not also implement
+			// ICrossedOutSubscriptionPricesProvider throws InvalidCastException before any offer
+			// is built.
+			var pricesProvider = (ICrossedOutSubscriptionPricesProvider) subscriptionPricesProvider;
+			var megaPackProductId = GetMegaPackUnlimited();
+			var megaPackTrial = GetMegaPackTrial();
+			var megaPackOneMonth = GetMegaPackOneMonth();
+			var unlimited = new Offer(
+				subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
+				megaPackProductId,
+				PackType.MegaPack,
+				OfferType.OneTimeOfferRegularPriceUnlimited,
+				_currency,
+				crossedOutPrice: pricesProvider.GetCrossedOutUnlimitedPeriodPrice()
+				);
+			// The trial charges the initial short-period price and then the short-period price as
+			// its recurring price. The one-month offer sets no recurring price.
+			var trial = new SubscriptionOffer(
+				subscriptionPricesProvider.GetInitialShortPeriodPrice(),
+				megaPackTrial,
+				PackType.MegaPack,
+				OfferType.OneTimeSubscriptionOfferRegularPrice7Days,
+				_currency,
+				crossedOutPrice: pricesProvider.GetCrossedOutShortPeriodPrice(),
+				recurringPrice: subscriptionPricesProvider.GetShortPeriodPrice());
+			var oneMonth = new SubscriptionOffer(
+				subscriptionPricesProvider.GetInitialLongPeriodPrice(),
+				megaPackOneMonth,
+				PackType.MegaPack,
+				OfferType.OneTimeSubscriptionOfferRegularPrice1Month,
+				_currency,
+				crossedOutPrice: pricesProvider.GetCrossedOutLongPeriodPrice());
+			// Returned order is trial, one month, unlimited.
+			return new IOffer[] {trial, oneMonth, unlimited};
+		}
+
+		private static Products GetMegaPackOneMonth()
+		{
+			Configuration.IsEnabled<FoundlingBuildConfigToggle>();
+			return Products.MegaPack1MonthSubscriptionEverywhere;
+		}
+
+		private static Products GetMegaPackTrial()
+		{
+			Configuration.IsEnabled<FoundlingBuildConfigToggle>();
+			return Products.MegaPack7DaysTrialEverywhere;
+		}
+
+		private static Products GetMegaPackUnlimited()
+		{
+			return Products.MegaPackLifetimeEverywhere;
+		}
+
+		private static Products GetMegaPackExitOffer()
+		{
+			return Products.MegaPackLifetimeGiftCard;
+		}
+
+		private static Products GetPremiumSupportPackExitOffer()
+		{
+			return Products.PremiumSupportPackWithLifetimePremiumSupport;
+		}
+
+		/// <summary>
+		/// Lifetime gift card exit offer. Both its price and its discount come from the exit-offer
+		/// providers.
+		/// </summary>
+		public IOffer GetPackThroughExitOffer(IUnlimitedPriceProvider exitOfferPriceProvider,
+			IDiscountAmountProvider exitOfferDiscountAmountProvider)
+		{
+			var megaPackOffer = new Offer(exitOfferPriceProvider.GetUnlimitedPrice(),
+				GetMegaPackExitOffer(),
+				PackType.MegaPack, OfferType.OneTimeOfferRegularPriceUnlimited,
+				_currency,
+				discountAmount: exitOfferDiscountAmountProvider.GetDiscountAmount());
+			return megaPackOffer;
+		}
+
+		public IOffer GetPremiumSupportPackThroughExitOffer(IUnlimitedPriceProvider exitOfferPriceProvider,
+			IDiscountAmountProvider discountAmountProvider)
+		{
+			// Fixed price of 14.95 with a fixed discount of 10.
+			var premiumSupportPackOffer = new Offer(14.95m,
+				GetPremiumSupportPackExitOffer(),
+				PackType.PremiumSupport,
+				OfferType.OneTimeOfferRegularPriceUnlimited,
+				_currency,
+				discountAmount: 10m);
+			return premiumSupportPackOffer;
+		}
+	}
+}

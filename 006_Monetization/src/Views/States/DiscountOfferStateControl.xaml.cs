@@ -1,0 +1,13 @@
+using System.Windows.Controls;
+
+namespace Monetization.Views.States
+{
+	public partial class DiscountOfferStateControl : UserControl
+	{
+		public DiscountOfferStateControl()
+		{
+			InitializeComponent();
+		}
+
+	}
+}

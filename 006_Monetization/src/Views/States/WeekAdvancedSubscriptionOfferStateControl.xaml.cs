@@ -1,0 +1,26 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Monetization.Views.States
+{
+	public partial class WeekAdvancedSubscriptionOfferStateControl : UserControl
+	{
+		public static readonly DependencyProperty PriceTitleProperty =
+			DependencyProperty.RegisterAttached( "PriceTitle", typeof( string ),
+			typeof( WeekAdvancedSubscriptionOfferStateControl ), new PropertyMetadata( string.Empty ) );
+
+		public static string GetPriceTitle( DependencyObject obj )
+		{
+			return (string)obj.GetValue( PriceTitleProperty );
+		}
+		public static void SetPriceTitle( DependencyObject obj, string value )
+		{
+			obj.SetValue( PriceTitleProperty, value );
+		}
+
+		public WeekAdvancedSubscriptionOfferStateControl()
+		{
+			InitializeComponent();
+		}
+	}
+}
