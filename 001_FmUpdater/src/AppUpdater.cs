@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.Net;
@@ -15,6 +16,11 @@ namespace FmUpdater
         #region Constants
 
         private const string UpdateRequestStingBase = @"https://update.appvendor.example?";
+
+        /// <summary>
+        /// The appSettings key that replaces <see cref="UpdateRequestStingBase"/>, so a host can point the check at another server.
+        /// </summary>
+        public const string UpdateRequestStringBaseSettingKey = "FmUpdater.UpdateRequestStringBase";
 
         #endregion //Constants
 
@@ -63,7 +69,8 @@ namespace FmUpdater
                 lang = "jp";
             }
 
-            string updateRequestSting = UpdateRequestStingBase + "id=" + appName + "&hl=" + lang + "&v=" + version;
+            string requestBase = ConfigurationManager.AppSettings[UpdateRequestStringBaseSettingKey] ?? UpdateRequestStingBase;
+            string updateRequestSting = requestBase + "id=" + appName + "&hl=" + lang + "&v=" + version;
             return updateRequestSting;
         }
 

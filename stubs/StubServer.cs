@@ -1,0 +1,89 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Xml.Serialization;
+using FmUpdater;
+
+namespace Stubs
+{
+    /// <summary>
+    /// Stand-in for the vendor's servers, for the example and for trying the libraries here. Not the
+    /// real servers: it answers from the small data files in stubs/data. Start it with the port:
+    /// <c>mono Stubs.exe 8080</c>. It serves only 127.0.0.1.
+    /// Route "/?id=&lt;app&gt;&amp;hl=&lt;lang&gt;&amp;v=&lt;version&gt;": the update manifest (the XmlSerializer form of
+    /// UpdateInfo) of the newest version that data/updates.txt holds for the id, 404 for an unknown id.
+    /// </summary>
+    public static class StubServer
+    {
+        private static readonly string DataFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+
+        public static void Main(string[] args)
+        {
+            var port = int.Parse(args[0], CultureInfo.InvariantCulture);
+            var listener = new HttpListener();
+            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Start();
+            Console.WriteLine($"Stand-in server on http://127.0.0.1:{port}/");
+            while (true)
+            {
+                var context = listener.GetContext();
+                try
+                {
+                    Answer(context.Request, context.Response);
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine(e);
+                    context.Response.StatusCode = 500;
+                }
+                finally
+                {
+                    context.Response.Close();
+                }
+            }
+        }
+
+        private static void Answer(HttpListenerRequest request, HttpListenerResponse response)
+        {
+            Console.WriteLine($"{request.HttpMethod} {request.Url.PathAndQuery}");
+            if (request.Url.AbsolutePath == "/" && request.QueryString["id"] != null)
+            {
+                AnswerUpdateManifest(request.QueryString["id"], response);
+                return;
+            }
+
+            response.StatusCode = 404;
+        }
+
+        private static void AnswerUpdateManifest(string applicationId, HttpListenerResponse response)
+        {
+            var newest = File.ReadAllLines(Path.Combine(DataFolder, "updates.txt"))
+                .Where(line => !line.StartsWith("#"))
+                .Select(line => line.Split('\t'))
+                .Where(fields => fields.Length == 5 && fields[0] == applicationId)
+                .OrderByDescending(fields => new Version(fields[1]))
+                .FirstOrDefault();
+            if (newest == null)
+            {
+                response.StatusCode = 404;
+                return;
+            }
+
+            var updateInfo = new UpdateInfo(new Version(newest[1]), newest[2], newest[3],
+                DateTime.ParseExact(newest[4], "yyyy-MM-dd", CultureInfo.InvariantCulture));
+            var manifest = new StringWriter();
+            new XmlSerializer(typeof(UpdateInfo)).Serialize(manifest, updateInfo);
+            Write(response, "application/xml", manifest.ToString());
+        }
+
+        private static void Write(HttpListenerResponse response, string contentType, string text)
+        {
+            var body = Encoding.UTF8.GetBytes(text);
+            response.ContentType = contentType;
+            response.OutputStream.Write(body, 0, body.Length);
+        }
+    }
+}
