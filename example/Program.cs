@@ -1,5 +1,12 @@
 using System;
 using System.Globalization;
+using System.Net.Http;
+using Analytics;
+using Analytics.AnalyticsProperties;
+using Analytics.Dravoto;
+using Analytics.Events.FVC;
+using Analytics.Funnels;
+using Analytics.UserBehaviour;
 using FmUpdater;
 
 namespace Example
@@ -9,10 +16,26 @@ namespace Example
     /// </summary>
     public static class Program
     {
+        private const string Server = "http://127.0.0.1:8080/";
+
         public static void Main()
         {
             var status = AppUpdater.CheckForUpdate(AppType.VideoConverter, new Version(5, 0, 2), CultureInfo.GetCultureInfo("en-US"));
             Console.WriteLine($"Update check: {status}, newest version {AppUpdater.UpdateInformation.AppVersion}");
+
+            var http = new HttpClient();
+            var properties = new AnalyticsPropertiesProvider(http, new Uri(Server + "analytics-settings"))
+                .GetAnalyticsProperties(new AnalyticsProperties());
+            var analytics = new Analytics.Analytics(false, new IAnalyticsSender[]
+            {
+                new FunnelEventSender(new AccumulativeHttpSender(http, new Uri(Server + "collect"), 10),
+                    "user-1", Guid.NewGuid().ToString(), "FVC", new ElapsedTimer()),
+                new DravotoAnalyticsSender(http, Server + "events", "user-1", properties.UserBehaviour)
+            });
+            analytics.HandleEvent(new ConvertWithFileEvent(new { Format = "mp4" }));
+            analytics.HandleEvent(new ShowMainWindowFirstTimeEvent());
+            analytics.HandleEvent(new CloseApplicationEvent());
+            Console.WriteLine("Analytics: events sent, see received.log beside the stand-in server");
         }
     }
 }

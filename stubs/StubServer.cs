@@ -15,6 +15,9 @@ namespace Stubs
     /// <c>mono Stubs.exe 8080</c>. It serves only 127.0.0.1.
     /// Route "/?id=&lt;app&gt;&amp;hl=&lt;lang&gt;&amp;v=&lt;version&gt;": the update manifest (the XmlSerializer form of
     /// UpdateInfo) of the newest version that data/updates.txt holds for the id, 404 for an unknown id.
+    /// Route "/analytics-settings": the analytics settings in data/analytics-settings.json.
+    /// Any POST (the funnel collector at "/collect", the analytics backend at "/events"): its path and
+    /// body are added as one line to received.log in the current folder, where a run can read them.
     /// </summary>
     public static class StubServer
     {
@@ -49,6 +52,19 @@ namespace Stubs
         private static void Answer(HttpListenerRequest request, HttpListenerResponse response)
         {
             Console.WriteLine($"{request.HttpMethod} {request.Url.PathAndQuery}");
+            if (request.HttpMethod == "POST")
+            {
+                var body = new StreamReader(request.InputStream, request.ContentEncoding).ReadToEnd();
+                File.AppendAllText("received.log", $"{request.Url.AbsolutePath} {body}{Environment.NewLine}");
+                return;
+            }
+
+            if (request.Url.AbsolutePath == "/analytics-settings")
+            {
+                Write(response, "application/json", File.ReadAllText(Path.Combine(DataFolder, "analytics-settings.json")));
+                return;
+            }
+
             if (request.Url.AbsolutePath == "/" && request.QueryString["id"] != null)
             {
                 AnswerUpdateManifest(request.QueryString["id"], response);

@@ -2,6 +2,7 @@ using System;
 using System.Dynamic;
 using Analytics.Common;
 using Analytics.Events.Common;
+using Analytics.Events.Common.RollExperimentEvent;
 using Analytics.Events.FAC;
 using Analytics.Events.FVD;
 using Analytics.Events.FVD.PremiumPack;

@@ -1,0 +1,9 @@
+namespace Analytics
+{
+	/// <summary>
+	/// Marks every analytics event that IAnalytics hands to its senders.
+	/// </summary>
+	public interface IEvent
+	{
+	}
+}
