@@ -10,5 +10,16 @@ namespace Monetization.Payments
         SubscriptionMonth,
         SubscriptionSixMonths,
         Trial,
+
+        HalfYear,
+        Month,
+        Nonsubscription,
+        OneTimeOfferRegularPriceUnlimited,
+        OneTimeSubscriptionOfferRegularPrice1Month,
+        OneTimeSubscriptionOfferRegularPrice6Months,
+        OneTimeSubscriptionOfferRegularPrice7Days,
+        OneYearSubscription,
+        Week,
+        Year,
     }
 }

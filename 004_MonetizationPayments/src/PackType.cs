@@ -72,5 +72,14 @@ namespace Monetization.Payments
         /// The RemoveBranding pack.
         /// </summary>
         FvdRemoveBranding,
+        All,
+        DravotoVideoDownloader,
+        FoundlingRecallFEPack,
+        GoldPack,
+        MegaPack,
+        SubsPack,
+        SuperSalePack,
+        TurboPack,
+        WebPack,
     }
 }
