@@ -1,0 +1,7 @@
+namespace Common.Features
+{
+    public interface IBusinessFeature
+    {
+        bool IsApplicable();
+    }
+}
