@@ -379,5 +379,6 @@ namespace Monetization.Payments
         Vpn10 = 312,
         Vpn10AndPremiumPack = 313,
         Web = 314,
+        FrfExitOffer = 315,
     }
 }
