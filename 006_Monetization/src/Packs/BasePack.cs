@@ -25,8 +25,8 @@ namespace Monetization.Packs
 			_licenseChecker = licenseChecker;
 			var key = _licenseStorage.Read();
 			_licenseSaved = true;
-			// When the checker reports the license invalid, the stored key is deleted and _license
-			// is left as it is.
+			// When the checker reports the license invalid, the stored key is deleted and the pack is
+			// no longer installed; _license is left as it is.
 			licenseChecker.LicenseInvalid += OnLicenseInvalid;
 
 			_license = new License(licenseChecker, key);
@@ -35,6 +35,7 @@ namespace Monetization.Packs
 		private void OnLicenseInvalid(object sender, EventArgs e)
 		{
 			_licenseStorage.Delete();
+			_licenseSaved = false;
 		}
 
 		public void Activate(string key)

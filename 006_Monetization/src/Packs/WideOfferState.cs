@@ -69,6 +69,7 @@ namespace Monetization.Packs
 
 		private void SetAdditionalPaymentParameter()
 		{
+			_parametersBuilder.SetAdditionalParameter(OneClickPurchaseSourceKey, CurrentPlacement.ToAnalyticsString());
 		}
 	}
 }

@@ -25,7 +25,7 @@ namespace Monetization.Payments
 		{
 			// A new URI provider is built from the environment provider on every call instead of
 			// being injected.
-			IUriProvider contextualCommerceUriProvider = new DirectContextualCommerceUriProvider(_environmentProvider);
+			IUriProvider contextualCommerceUriProvider = new ProductUpdaterDirectContextualCommerceUriProvider(_environmentProvider);
 			var paymentBuilder = new DirectContextualCommercePayment(_webPaymentAnalyticsSender,
 				paymentInfo.Offer.TotalPrice, contextualCommerceUriProvider, GetProductId(paymentInfo.Offer.Product), _country, 0);
 			paymentBuilder.SetPaymentSessionGuid(paymentInfo.PaymentSessionId);

@@ -10,7 +10,7 @@ namespace Monetization.ViewModels
     /// Hosts the exit-offer states: offer, key entry and waiting for a key. SwitchTo leaves exactly
     /// one of them visible.
     /// </summary>
-    public class ExitOfferStateViewModel : ViewModelBase, IExitOfferStateViewModel
+    public class ExitOfferStateViewModel : ViewModelBase, IExitOfferStateViewModel, ISuperSalePackStateViewModel
     {
         public event Action OnCloseClicked;
         private bool _isCloseButtonVisible = true;
@@ -47,7 +47,7 @@ namespace Monetization.ViewModels
             }
         }
 
-        private IEnumerable<IViewModelWithVisibility> GetContentViewModels()
+        protected virtual IEnumerable<IViewModelWithVisibility> GetContentViewModels()
         {
             // Unassigned states stay null in this array; HideViewModels skips them.
             return new IViewModelWithVisibility[]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Input;
-using Common.ViewModels;
 using Monetization.Model;
 using Monetization.Payments;
 using Common.Commands;
@@ -53,7 +52,7 @@ namespace Monetization.ViewModels
 
             // The "already have a key" option is hidden only for the FrfExitOffer product with
             // FoundlingBuildConfigToggle enabled. Every other combination shows it.
-            if (offer.Product == ProductCode.FrfExitOffer
+            if (offer.Product == Products.FrfExitOffer
                 && Configuration.IsEnabled<FoundlingBuildConfigToggle>())
             {
                 _isNeedAlreadyHaveKeyShow = false;

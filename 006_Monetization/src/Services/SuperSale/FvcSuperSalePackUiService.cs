@@ -163,7 +163,7 @@ namespace Monetization.Services.SuperSale
 
             _notifyDialogShower.Show();
         }
-        private void EnsureInitialized()
+        protected void EnsureInitialized()
         {
             if (!_isInitialized)
             {
@@ -202,7 +202,7 @@ namespace Monetization.Services.SuperSale
                 (o, args) => enterKeyHandler.HandleGetFreeKeyLink(ContainerViewModel.EnterKeyViewModel.Key);
         }
 
-        private void EnsureContainerViewVisible()
+        protected void EnsureContainerViewVisible()
         {
             if (!_containerViewVisible)
             {

@@ -117,6 +117,14 @@ namespace Monetization.Wizards.Mega
             _stateMachine.SuccessDialog += ShowSuccessDialog;
             _stateMachine.EnterKeyInstalled += EnterKeyInstalled;
             _stateMachine.EnterKeyTypingClose += EnterKeyTypingClose;
+            // The survey after the offer is shown once; after that, closing the discount offer ends the sale.
+            _stateMachine.SurveyShow += (sender, e) =>
+            {
+                if (_applicationSettings.IsSurveyAlreadyShown) _stateMachine.Fire(MegaPackEverywhereStateMachineTrigger.ContinueSurveyHandling);
+                else SurveyShownHandler();
+            };
+            _packSaleUiService.SurveyOkClicked += ((ISurveyHandler)this).HandleOk;
+            _packSaleUiService.SurveyCloseClicked += CloseSurveyClickedHandler;
             // Forwards completion to outside listeners. The null-conditional call keeps it from
             // throwing when none are attached.
             _stateMachine.Completed += () => Completed?.Invoke();

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using Monetization.Payments.PriceProvidersInterfaces;
+
+namespace Monetization.Payments
+{
+	public interface IPackOffersFactory
+	{
+		IEnumerable<IOffer> GetMegaPackEverywhereOffers(ISubscriptionPricesProvider subscriptionPricesProvider);
+		IOffer GetPackThroughExitOffer(IUnlimitedPriceProvider exitOfferPriceProvider, IDiscountAmountProvider exitOfferDiscountAmountProvider);
+		IOffer GetPremiumSupportPackThroughExitOffer(IUnlimitedPriceProvider exitOfferPriceProvider, IDiscountAmountProvider discountAmountProvider);
+	}
+}

@@ -1,0 +1,8 @@
+
+namespace Monetization.ResultHandlers
+{
+    public interface ICloseHandler
+    {
+        void HandleClose();
+    }
+}

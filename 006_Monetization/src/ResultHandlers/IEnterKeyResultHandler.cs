@@ -1,0 +1,15 @@
+
+namespace Monetization.ResultHandlers
+{
+    /// <summary>
+    /// Handles what the buyer does in key entry.
+    /// </summary>
+    public interface IEnterKeyResultHandler
+    {
+        void HandleKeyChanged(string key);
+        void HandleEnteredKeyAccept(string key);
+        void HandleGetKeyLink();
+        void HandleReactivateKeyLink(string key);
+        void HandleGetFreeKeyLink(string key);
+    }
+}

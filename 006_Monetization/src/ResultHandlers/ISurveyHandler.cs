@@ -1,0 +1,8 @@
+
+namespace Monetization.ResultHandlers
+{
+    public interface ISurveyHandler
+    {
+        void HandleOk();
+    }
+}

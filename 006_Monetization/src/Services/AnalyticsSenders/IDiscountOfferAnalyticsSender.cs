@@ -1,0 +1,8 @@
+
+namespace Monetization.Services.AnalyticsSenders
+{
+    public interface IDiscountOfferAnalyticsSender
+    {
+        void SendShowDiscountOfferEvent(string packName);
+    }
+}

@@ -1,0 +1,11 @@
+
+namespace Monetization.Services
+{
+    public interface IPaidFunctionalityAttentionPopupAnalyticsSender
+    {
+        void SendShowPopupEvent();
+        void SendRemoveBrandingClickEvent();
+        void SendContinueClickEvent();
+        void SendClosePopupEvent();
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace Monetization.Services.InApp
+{
+    /// <summary>
+    /// Watches the in-app checkout for a successful payment.
+    /// </summary>
+    public interface IInAppSuccessfulPaymentDetector
+    {
+        event Action SuccessfulPaymentDetectedEvent;
+        bool SuccessfulPaymentDetected { get; }
+    }
+}

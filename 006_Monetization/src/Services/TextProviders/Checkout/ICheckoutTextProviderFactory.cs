@@ -1,0 +1,9 @@
+using Monetization.Payments;
+
+namespace Monetization.Services.TextProviders.Checkout
+{
+    public interface ICheckoutTextProviderFactory
+    {
+        ICheckoutTextProvider GetTextProvider(IOffer offer);
+    }
+}

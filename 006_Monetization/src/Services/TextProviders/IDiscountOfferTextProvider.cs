@@ -1,0 +1,11 @@
+
+namespace Monetization.Services.TextProviders
+{
+    public interface IDiscountOfferTextProvider
+    {
+        string PackName { get; }
+        string PackOffer { get; }
+        string OfferText { get; }
+        string TimerText { get; }
+    }
+}

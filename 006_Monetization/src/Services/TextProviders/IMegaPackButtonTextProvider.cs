@@ -1,0 +1,8 @@
+
+namespace Monetization.Services.TextProviders
+{
+    public interface IMegaPackButtonTextProvider
+    {
+        string OfferText { get; }
+    }
+}

@@ -1,0 +1,9 @@
+
+namespace Monetization.Services.TextProviders
+{
+    public interface IWaitingKeyTextProvider
+    {
+        string TryingToActivateText { get; }
+        string KeyHasBeenSentText { get; }
+    }
+}

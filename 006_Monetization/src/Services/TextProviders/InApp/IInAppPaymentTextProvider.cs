@@ -1,0 +1,8 @@
+
+namespace Monetization.Services.TextProviders.InApp
+{
+    public interface IInAppPaymentTextProvider
+    {
+        string Title { get; }
+    }
+}

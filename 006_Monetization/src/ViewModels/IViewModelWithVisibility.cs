@@ -1,0 +1,8 @@
+
+namespace Monetization.ViewModels
+{
+    public interface IViewModelWithVisibility
+    {
+        bool IsVisible { get; set; }
+    }
+}

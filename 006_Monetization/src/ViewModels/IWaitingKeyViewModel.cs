@@ -1,0 +1,7 @@
+
+namespace Monetization.ViewModels
+{
+    public interface IWaitingKeyViewModel : IViewModelWithVisibility
+    {
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace Monetization.Wizards.ExitOffer
+{
+    public interface IPackThroughExitOfferSellingWizardFactory
+    {
+        IPackThroughExitOfferSellingWizard CreateInstance();
+    }
+}

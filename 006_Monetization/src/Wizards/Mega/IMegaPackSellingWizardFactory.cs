@@ -1,0 +1,8 @@
+
+namespace Monetization.Wizards.Mega
+{
+	public interface IMegaPackSellingWizardFactory
+	{
+		IMegaPackSellingWizard CreateInstance(MegaPackPurchaseFormSource purchaseFormSource);
+	}
+}
