@@ -7,7 +7,11 @@ using Analytics.Dravoto;
 using Analytics.Events.FVC;
 using Analytics.Funnels;
 using Analytics.UserBehaviour;
+using Common.Tools;
 using FmUpdater;
+using Monetization.Payments;
+using Monetization.Payments.DefaultPaymentUriProviders;
+using Monetization.Payments.PriceProvidersInterfaces;
 
 namespace Example
 {
@@ -36,6 +40,27 @@ namespace Example
             analytics.HandleEvent(new ShowMainWindowFirstTimeEvent());
             analytics.HandleEvent(new CloseApplicationEvent());
             Console.WriteLine("Analytics: events sent, see received.log beside the stand-in server");
+
+            var host = new Host();
+            var exitOffer = new PackOffersFactory(host).GetPackThroughExitOffer(host, host);
+            var payment = new PaymentInfo(Guid.NewGuid(), exitOffer);
+            Console.WriteLine($"Exit offer {exitOffer.Product}: {exitOffer.Price} {exitOffer.Currency.ToCurrencyCode()}");
+            Console.WriteLine("PayPal: " + new PayPalLinkGenerator(host, analytics, http, "en").GenerateLinkFor(payment));
+            Console.WriteLine("FastSpring: " + new FvcFastSpringLinkGenerator("US", host,
+                new ProductUpdaterDirectContextualCommerceUriProvider(host)).GenerateLinkFor(payment));
+        }
+
+        /// <summary>
+        /// What the host application hands in: its currency, prices and environment.
+        /// </summary>
+        private class Host : IOfferCurrencyProvider, IUnlimitedPriceProvider, IDiscountAmountProvider, IEnvironmentProvider,
+            IWebPaymentAnalyticsSender
+        {
+            public Currency GetCurrency() => Currency.Usd;
+            public decimal GetUnlimitedPrice() => 24.95m;
+            public decimal GetDiscountAmount() => 10m;
+            public EnvironmentType GetEnvironment() => EnvironmentType.Production;
+            public void SendPaymentLinkGenerated(Guid paymentSessionId, string link) { }
         }
     }
 }

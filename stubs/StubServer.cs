@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -16,6 +17,8 @@ namespace Stubs
     /// Route "/?id=&lt;app&gt;&amp;hl=&lt;lang&gt;&amp;v=&lt;version&gt;": the update manifest (the XmlSerializer form of
     /// UpdateInfo) of the newest version that data/updates.txt holds for the id, 404 for an unknown id.
     /// Route "/analytics-settings": the analytics settings in data/analytics-settings.json.
+    /// Route "/paypal-link": the payment server's PayPal link for the product, price, discount,
+    /// currency, culture and session of the request, as a subscription when it names a first period.
     /// Any POST (the funnel collector at "/collect", the analytics backend at "/events"): its path and
     /// body are added as one line to received.log in the current folder, where a run can read them.
     /// </summary>
@@ -59,6 +62,12 @@ namespace Stubs
                 return;
             }
 
+            if (request.Url.AbsolutePath == "/paypal-link")
+            {
+                Write(response, "text/plain", BuildPayPalLink(request.QueryString));
+                return;
+            }
+
             if (request.Url.AbsolutePath == "/analytics-settings")
             {
                 Write(response, "application/json", File.ReadAllText(Path.Combine(DataFolder, "analytics-settings.json")));
@@ -93,6 +102,23 @@ namespace Stubs
             var manifest = new StringWriter();
             new XmlSerializer(typeof(UpdateInfo)).Serialize(manifest, updateInfo);
             Write(response, "application/xml", manifest.ToString());
+        }
+
+        private static string BuildPayPalLink(NameValueCollection query)
+        {
+            var link = "https://www.paypal.com/cgi-bin/webscr?business=paypal%40merchant.example"
+                + "&item_number=" + Uri.EscapeDataString(query["product"])
+                + "&currency_code=" + Uri.EscapeDataString(query["currency"])
+                + "&lc=" + Uri.EscapeDataString(query["culture"])
+                + "&custom=" + Uri.EscapeDataString(query["session"]);
+            if (query["firstPeriodTimeUnit"] != null)
+            {
+                return link + "&cmd=_xclick-subscriptions&a1=" + query["firstPaymentPrice"] + "&p1=" + query["firstPeriodLength"]
+                    + "&t1=" + query["firstPeriodTimeUnit"] + "&a3=" + query["afterPaymentPrice"] + "&p3=1&t3=" + query["firstPeriodTimeUnit"];
+            }
+
+            link += "&cmd=_xclick&amount=" + query["price"];
+            return query["discount"] == "0" ? link : link + "&discount_amount=" + query["discount"];
         }
 
         private static void Write(HttpListenerResponse response, string contentType, string text)
