@@ -8,10 +8,13 @@ using Analytics.Events.FVC;
 using Analytics.Funnels;
 using Analytics.UserBehaviour;
 using Common.Tools;
+using Common.Tools.License;
 using FmUpdater;
+using Monetization.Packs;
 using Monetization.Payments;
 using Monetization.Payments.DefaultPaymentUriProviders;
 using Monetization.Payments.PriceProvidersInterfaces;
+using Stubs;
 
 namespace Example
 {
@@ -48,19 +51,27 @@ namespace Example
             Console.WriteLine("PayPal: " + new PayPalLinkGenerator(host, analytics, http, "en").GenerateLinkFor(payment));
             Console.WriteLine("FastSpring: " + new FvcFastSpringLinkGenerator("US", host,
                 new ProductUpdaterDirectContextualCommerceUriProvider(host)).GenerateLinkFor(payment));
+
+            var megaPack = new MegaPack(host, new RefusingLicenseChecker());
+            megaPack.Activate("MEGA-0000-0000");
+            Console.WriteLine($"Mega pack installed with a key the licence server refuses: {megaPack.IsInstalled}");
         }
 
         /// <summary>
-        /// What the host application hands in: its currency, prices and environment.
+        /// What the host application hands in: its currency, prices, environment and key storage.
         /// </summary>
         private class Host : IOfferCurrencyProvider, IUnlimitedPriceProvider, IDiscountAmountProvider, IEnvironmentProvider,
-            IWebPaymentAnalyticsSender
+            IWebPaymentAnalyticsSender, ILicenseStorage
         {
+            private string _key;
             public Currency GetCurrency() => Currency.Usd;
             public decimal GetUnlimitedPrice() => 24.95m;
             public decimal GetDiscountAmount() => 10m;
             public EnvironmentType GetEnvironment() => EnvironmentType.Production;
             public void SendPaymentLinkGenerated(Guid paymentSessionId, string link) { }
+            public string Read() => _key;
+            public void Save(string key) => _key = key;
+            public void Delete() => _key = null;
         }
     }
 }
