@@ -6,29 +6,10 @@ namespace Common.Commands
     /// <summary>
     /// A command that runs an action and can always run.
     /// </summary>
-    public class DelegateCommand : ICommand
+    public class DelegateCommand : DelegateCommand<object>
     {
-        private readonly Action _execute;
-
-        public DelegateCommand(Action execute)
+        public DelegateCommand(Action execute) : base(parameter => execute())
         {
-            _execute = execute;
-        }
-
-        public event EventHandler CanExecuteChanged
-        {
-            add { }
-            remove { }
-        }
-
-        public bool CanExecute(object parameter)
-        {
-            return true;
-        }
-
-        public void Execute(object parameter)
-        {
-            _execute();
         }
     }
 

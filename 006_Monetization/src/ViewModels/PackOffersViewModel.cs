@@ -1,8 +1,5 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Input;
-using Common.Commands;
 using Monetization.Payments;
 using Monetization.Services.DesignProviders;
 using Monetization.Services.TextProviders.PackFeatures;
@@ -14,17 +11,12 @@ namespace Monetization.ViewModels
     /// A pack's offers side by side. The buyer picks one (the first is picked at the start) and pays it
     /// by PayPal or card.
     /// </summary>
-    public class PackOffersViewModel : ViewModelBase, ISingleOfferViewModel
+    public class PackOffersViewModel : OfferViewModelBase
     {
         private readonly IPackFormsTextProvider _packFormsTextProvider;
         private readonly IPackFeaturesTextProvider _packFeaturesTextProvider;
         private PackOfferViewModel _selectedOffer;
-        private bool _isVisible;
-        private bool _isBusy;
 
-        public event Action<IOffer> OnPayPalButtonClicked;
-        public event Action<IOffer> OnPayWithCardButtonClicked;
-        public event Action OnAlreadyHaveKeyButtonClicked;
 
         public PackOffersViewModel(IEnumerable<IOffer> offers, IPackFormsTextProvider packFormsTextProvider,
             IPackFeaturesTextProvider packFeaturesTextProvider, IOfferDesignProvider offerDesignProvider)
@@ -47,7 +39,7 @@ namespace Monetization.ViewModels
             }
         }
 
-        public IOffer Offer => SelectedOffer.Offer;
+        public override IOffer Offer => SelectedOffer.Offer;
 
         public string PurchaseHeader => _packFormsTextProvider.PurchaseHeader;
         public string PurchaseBodyTopText => _packFormsTextProvider.PurchaseBodyTopText;
@@ -56,60 +48,5 @@ namespace Monetization.ViewModels
         public List<string> PackFeatures => _packFeaturesTextProvider.PackFeatures;
         public string PayPalButtonText => _packFormsTextProvider.PayPalButtonText;
         public string PayWithCardButtonText => _packFormsTextProvider.PayWithCardButtonText;
-
-        public bool IsVisible
-        {
-            get { return _isVisible; }
-            set
-            {
-                _isVisible = value;
-                // Hiding clears IsBusy, so a payment click left pending does not keep the busy state.
-                if (!_isVisible)
-                {
-                    IsBusy = false;
-                }
-
-                OnPropertyChanged(() => IsVisible);
-            }
-        }
-
-        public bool IsBusy
-        {
-            get { return _isBusy; }
-            set
-            {
-                _isBusy = value;
-                OnPropertyChanged(() => IsBusy);
-            }
-        }
-
-        public ICommand PayPalCommand
-        {
-            get
-            {
-                return new DelegateCommand(() =>
-                {
-                    IsBusy = true;
-                    OnPayPalButtonClicked?.Invoke(Offer);
-                });
-            }
-        }
-
-        public ICommand PayWithCardCommand
-        {
-            get
-            {
-                return new DelegateCommand(() =>
-                {
-                    IsBusy = true;
-                    OnPayWithCardButtonClicked?.Invoke(Offer);
-                });
-            }
-        }
-
-        public ICommand AlreadyHaveKeyCommand
-        {
-            get { return new DelegateCommand(() => OnAlreadyHaveKeyButtonClicked?.Invoke()); }
-        }
     }
 }
