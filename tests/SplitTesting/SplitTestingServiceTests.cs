@@ -224,6 +224,21 @@ namespace Tests.SplitTesting
         }
 
         [Fact]
+        public void RemoteWeightsThatAreAllZeroCannotBeRolled()
+        {
+            _remote.Distributions.Add(new Distribution
+            {
+                Name = "OfferwallOnSecondConversion",
+                VariantModels = new[] { new Variant { Name = "Enabled", Weight = 0 }, new Variant { Name = "Disabled", Weight = 0 } }
+            });
+            var service = new SplitTestingService(_storage, _remote, _random);
+            service.AddSplitTest<OfferwallOnSecondConversionSplitTest>();
+
+            Assert.Throws<InvalidOperationException>(() => service.Initialize());
+            Assert.Empty(_storage.Values);
+        }
+
+        [Fact]
         public void StoredGroupThatNoLongerExistsThrows()
         {
             _storage.Values["speedBeforeLogoFoundling"] = "Removed";
