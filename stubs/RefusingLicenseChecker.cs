@@ -1,3 +1,4 @@
+// Stand-in for the vendor's licence server: it refuses every key.
 using System;
 using Common.Tools;
 using Common.Tools.License;

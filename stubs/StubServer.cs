@@ -1,3 +1,4 @@
+// Stand-in for the vendor's servers (update, analytics, payment), for the example: not the real servers.
 using System;
 using System.Collections.Specialized;
 using System.Globalization;

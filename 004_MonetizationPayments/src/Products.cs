@@ -216,7 +216,6 @@ namespace Monetization.Payments
         Dl4AndVpn10 = 149,
         Dl4AndVpn10AndPremiumPack = 150,
         Dl6AndVpn1 = 151,
-        DownloadInsurance = 152,
         DravotoAudioConverter1Year = 153,
         DravotoAudioConverterUnlimited = 154,
         DravotoFaTr1Year = 155,

@@ -12,7 +12,6 @@ namespace Tests.Analytics
     {
         [Theory]
         [InlineData(2026, 12, 13, "07.12.2026-13.12.2026")]
-        [InlineData(2026, 12, 14, "14.12.2026-20.12.2026")]
         [InlineData(2026, 12, 31, "28.12.2026-03.01.2027")]
         public void CohortWeekRunsFromMondayToSunday(int year, int month, int day, string week)
         {

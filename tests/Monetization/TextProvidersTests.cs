@@ -147,7 +147,7 @@ namespace Tests.Monetization
         {
             var factory = new AdditionalItemTextProviderFactory();
 
-            Assert.Equal(Texts.DownloadInsuranceServiceStripeShoppingCartTitle, factory.GetTextProvider(Products.DownloadInsurance).Title);
+            Assert.Equal(Texts.DownloadInsuranceServiceStripeShoppingCartTitle, factory.GetTextProvider(Products.DownloadInsuranceService).Title);
             Assert.Equal(Texts.TechnicalSupportStripeShoppingCartDescription, factory.GetTextProvider(Products.TechnicalSupport).Description);
             Assert.IsType<ProgramActivationKeyTextProvider>(factory.GetTextProvider(Products.ProgramActivationKey));
             Assert.Equal("product Web is not additional item!", Assert.Throws<ArgumentException>(() => factory.GetTextProvider(Products.Web)).Message);

@@ -16,7 +16,7 @@ namespace Monetization.Services.TextProviders.AdditionalItems
             {
                 case Products.ProgramActivationKey:
                     return new ProgramActivationKeyTextProvider();
-                case Products.DownloadInsurance:
+                case Products.DownloadInsuranceService:
                     return new DownloadInsuranceServiceTextProvider();
                 case Products.TechnicalSupport:
                     return new TechnicalSupportTextProvider();
