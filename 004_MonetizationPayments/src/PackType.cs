@@ -78,8 +78,8 @@ namespace Monetization.Payments
         GoldPack,
         MegaPack,
         SubsPack,
-        SuperSalePack,
         TurboPack,
-        WebPack,
+        SuperSalePack = SuperSale,
+        WebPack = Web,
     }
 }

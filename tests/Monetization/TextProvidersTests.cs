@@ -47,7 +47,8 @@ namespace Tests.Monetization
             var factory = new InAppPaymentTextProviderFactory();
 
             Assert.Equal(Texts.FVCMegaPackPurchaseHeader, factory.GetTextProvider(PackType.MegaPack).Title);
-            Assert.Equal(Texts.FVCInstallDravotoVideoConverterWebPack, factory.GetTextProvider(PackType.Web).Title);
+            Assert.Equal(Texts.FVCInstallDravotoVideoConverterWebPack, factory.GetTextProvider(PackType.WebPack).Title);
+            Assert.Equal(Texts.FVCInstallDravotoVideoConverterSuperSalePack, factory.GetTextProvider(PackType.SuperSalePack).Title);
             Assert.Throws<NotSupportedException>(() => factory.GetTextProvider(PackType.PremiumSupport));
             Assert.Equal(Texts.FVCMegaPackPremiumSupportHeader, factory.GetTextProvider(Offer(Products.PremiumSupport, PackType.PremiumSupport)).Title);
             Assert.Equal(Texts.MegaPackOneweekTrialPurchaseHeader, factory.GetTextProvider(Offer(Products.OneWeekTrialTp1)).Title);
