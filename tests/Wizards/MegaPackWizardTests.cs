@@ -158,6 +158,7 @@ namespace Tests.Wizards
             Assert.True(_completed);
             Assert.False(Container.SurveyViewModel.IsVisible);
             Assert.Empty(_analytics.Events.OfType<ShowSurveyAfterOfferEvent>());
+            Assert.Equal("close PackStateViewModel", _navigator.Calls.Last());
         }
 
         [Fact]

@@ -120,8 +120,14 @@ namespace Monetization.Wizards.Mega
             // The survey after the offer is shown once; after that, closing the discount offer ends the sale.
             _stateMachine.SurveyShow += (sender, e) =>
             {
-                if (_applicationSettings.IsSurveyAlreadyShown) _stateMachine.Fire(MegaPackEverywhereStateMachineTrigger.ContinueSurveyHandling);
-                else SurveyShownHandler();
+                if (!_applicationSettings.IsSurveyAlreadyShown)
+                {
+                    SurveyShownHandler();
+                    return;
+                }
+
+                _packSaleUiService.CloseEnterKey();
+                _stateMachine.Fire(MegaPackEverywhereStateMachineTrigger.ContinueSurveyHandling);
             };
             _packSaleUiService.SurveyOkClicked += ((ISurveyHandler)this).HandleOk;
             _packSaleUiService.SurveyCloseClicked += CloseSurveyClickedHandler;
