@@ -97,6 +97,8 @@ namespace Tests.Monetization
             enterKey.AcceptCommand.Execute(null);
 
             Assert.Equal(new[] { "key K", "accept K" }, _handler.Calls);
+            enterKey.Key = "L";
+            Assert.False(enterKey.CanAcceptKey);
         }
 
         [Fact]

@@ -199,7 +199,8 @@ namespace Tests.Wizards
         [Fact]
         public void FvdSaleTypesTheKeyAfterEitherPayment()
         {
-            Fvd("FVD").Start();
+            var wizard = (FvdPackThroughExitOfferSellingWizard)Fvd("FVD");
+            wizard.Start();
             Offer.PayPalCommand.Execute(null);
 
             Assert.Empty(_analytics.Events.OfType<ClickPaymentButtonEvent>());
@@ -213,6 +214,10 @@ namespace Tests.Wizards
             Assert.Equal(new[] { "paypal FvdPremiumPackUnlimited", "fastspring FvdPremiumPackUnlimited" }, _payments);
             Assert.Equal(ExitOfferSellingState.EnterKey, _stateMachine.CurrentState);
             Assert.Single(_analytics.Events.OfType<ExitOfferFastSpringUnlimitedClickEvent>());
+
+            wizard.HandleEnteredKeyAccept("GOLD-1");
+            Assert.Equal(ExitOfferSellingState.Completed, _stateMachine.CurrentState);
+            Assert.Contains("dialog", _navigator.Calls);
         }
 
         [Fact]

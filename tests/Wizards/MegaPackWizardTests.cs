@@ -292,6 +292,8 @@ namespace Tests.Wizards
                 new Offer(1, Products.MegaPackDisneyPromo50, PackType.All, OfferType.Nonsubscription, Currency.Usd));
             _machine.Fire(MegaPackEverywhereStateMachineTrigger.UrlOpened);
             _machine.Fire(MegaPackEverywhereStateMachineTrigger.EnterKeyTyping, "MEGA-1");
+            _machine.Fire(MegaPackEverywhereStateMachineTrigger.EnterKeyGetKey);
+            _machine.Fire(MegaPackEverywhereStateMachineTrigger.OfferAlreadyHaveKeyClicked);
             _machine.Fire(MegaPackEverywhereStateMachineTrigger.EnterKeyAccept, "MEGA-1");
             _machine.Fire(MegaPackEverywhereStateMachineTrigger.SuccessDialogShow);
 

@@ -36,6 +36,7 @@ namespace Monetization.ViewModels
             set
             {
                 _key = value;
+                KeyValidationResult = null;
                 OnPropertyChanged(() => Key);
             }
         }

@@ -53,6 +53,7 @@ namespace Monetization.Packs.ExitOffer
             Machine.Configure(State.EnterKey)
                 .OnEntry(() => Raise(() => EnterKeyShow?.Invoke(this, EventArgs.Empty)))
                 .Permit(Trigger.EnterKeyTyping, State.EnterKeyTyping)
+                .Permit(Trigger.EnterKeyAccept, State.KeyAccepted)
                 .Permit(Trigger.EnterKeyGetKey, State.Offer)
                 .Permit(Trigger.CloseClicked, State.Completed);
             Machine.Configure(State.EnterKeyTyping)

@@ -59,6 +59,7 @@ namespace Monetization.Packs.Mega
             Machine.Configure(State.EnterKey)
                 .OnEntry(() => Raise(() => EnterKeyShow?.Invoke(this, EventArgs.Empty)))
                 .Permit(Trigger.EnterKeyTyping, State.EnterKeyTyping)
+                .Permit(Trigger.EnterKeyAccept, State.KeyAccepted)
                 .Permit(Trigger.EnterKeyGetKey, State.Offer)
                 .Permit(Trigger.CloseClicked, State.Completed);
             Machine.Configure(State.EnterKeyTyping)
