@@ -1,4 +1,3 @@
-
 namespace Monetization.Model
 {
     /// <summary>

@@ -1,4 +1,3 @@
-
 namespace Monetization.Packs
 {
 	public interface ISpeedPackOfferPlacementStateMachine

@@ -1,4 +1,3 @@
-
 namespace Monetization.ResultHandlers
 {
     public interface ISurveyHandler

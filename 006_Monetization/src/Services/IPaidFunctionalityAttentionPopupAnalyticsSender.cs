@@ -1,4 +1,3 @@
-
 namespace Monetization.Services
 {
     public interface IPaidFunctionalityAttentionPopupAnalyticsSender

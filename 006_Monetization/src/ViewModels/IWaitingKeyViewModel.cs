@@ -1,4 +1,3 @@
-
 namespace Monetization.ViewModels
 {
     public interface IWaitingKeyViewModel : IViewModelWithVisibility

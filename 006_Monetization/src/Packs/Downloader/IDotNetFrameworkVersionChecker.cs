@@ -1,4 +1,3 @@
-
 namespace Monetization.Packs.Downloader
 {
 	/// <summary>

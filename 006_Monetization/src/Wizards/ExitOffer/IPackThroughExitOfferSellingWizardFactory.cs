@@ -1,4 +1,3 @@
-
 namespace Monetization.Wizards.ExitOffer
 {
     public interface IPackThroughExitOfferSellingWizardFactory

@@ -1,4 +1,3 @@
-
 namespace Monetization.Wizards.Mega
 {
 	public interface IMegaPackSellingWizardFactory

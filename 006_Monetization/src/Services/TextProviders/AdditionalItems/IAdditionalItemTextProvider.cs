@@ -1,4 +1,3 @@
-
 namespace Monetization.Services.TextProviders.AdditionalItems
 {
     public interface IAdditionalItemTextProvider
