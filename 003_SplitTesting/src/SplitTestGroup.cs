@@ -29,7 +29,7 @@ namespace SplitTesting
 
         public override bool Equals(Object obj)
         {
-            return this == obj;
+            return obj is SplitTestGroup other && GroupName == other.GroupName;
         }
 
         public override int GetHashCode()

@@ -166,7 +166,8 @@ namespace SplitTesting
                 targetGroup = forcedGroup;
                 needToCallFinishTesting = true;
             }
-            else if (_storage.ValueExists(splitTest.StorageKey))
+            else if (_storage.ValueExists(splitTest.StorageKey)
+                     && splitTest.TestGroups.Any(x => x.GroupName == _storage.Load(splitTest.StorageKey)))
             {
                 targetGroup = splitTest.TestGroups.FirstOrDefault(x => x.GroupName == _storage.Load(splitTest.StorageKey));
             }

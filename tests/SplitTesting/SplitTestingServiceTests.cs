@@ -239,12 +239,28 @@ namespace Tests.SplitTesting
         }
 
         [Fact]
-        public void StoredGroupThatNoLongerExistsThrows()
+        public void StoredGroupThatNoLongerExistsIsRolledAgain()
         {
             _storage.Values["speedBeforeLogoFoundling"] = "Removed";
+            _random.Value = 1;
+            var rolled = new List<ISplitTest>();
             var service = new SplitTestingService(_storage, _remote, _random);
+            service.SplitTestRolledFirstTime += rolled.Add;
             service.AddSplitTest<SpeedBeforeLogoFoundlingSplitTest>();
-            Assert.Throws<Exception>(() => service.Initialize());
+            service.Initialize();
+
+            Assert.Same(SpeedBeforeLogoFoundlingSplitTest.Groups.Disabled,
+                service.GetSplitTest<SpeedBeforeLogoFoundlingSplitTest>().CurrentGroup);
+            Assert.Equal("Disabled", _storage.Values["speedBeforeLogoFoundling"]);
+            Assert.Single(rolled);
+        }
+
+        [Fact]
+        public void GroupsWithTheSameNameAreEqual()
+        {
+            Assert.True(new SplitTestGroup("Enabled") == OfferwallOnSecondConversionSplitTest.Groups.Enabled);
+            Assert.Equal(SplitTestGroup.None, SplitTestGroup.None);
+            Assert.True(OfferwallOnSecondConversionSplitTest.Groups.Enabled != SpeedBeforeLogoFoundlingSplitTest.Groups.Disabled);
         }
     }
 }
