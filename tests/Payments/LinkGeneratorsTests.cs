@@ -123,6 +123,7 @@ namespace Tests.Payments
         [Theory]
         [InlineData(Products.DravotoGoldPack1MonthSubscription1WeekTrial, "0.95", "W", "4.95")]
         [InlineData(Products.DravotoWebPack1MonthSubscription10Promo, "9.95", "M", "14.95")]
+        [InlineData(Products.MegaPackOneMonth1MonthSubscription10Promo, "9.95", "M", "14.95")]
         public void PromoAndTrialProductsAreAdvancedSubscriptions(Products product, string first, string unit, string after)
         {
             PayPal().GenerateLinkFor(Payment(product));

@@ -157,6 +157,7 @@ namespace Monetization.Payments
 				case Products.DravotoMP3_1MonthSubscription30Promo:
 				case Products.DravotoGoldPack1MonthSubscription30Promo:
 				case Products.DravotoMegaPack1MonthSubscription30Promo:
+				case Products.MegaPackOneMonth1MonthSubscription10Promo:
 					return GetLongPeriodSubscriptionForRegularPack();
 				case Products.DravotoVideoDownloaderRemoveBranding1MonthSubscription1WeekTrial:
 				case Products.DravotoSubtitlesPack1MonthSubscription1WeekTrial:
