@@ -204,8 +204,10 @@ namespace Monetization.Wizards.Mega
         private void UrlFastspringOpeningForTrial(OfferAcceptedEventArgs offerAcceptedEventArgs, bool fromDiscount)
         {
             _paymentInfo = new PaymentInfo(Guid.NewGuid(), offerAcceptedEventArgs.Offer, _purchaseFormSource);
-            // Subscribed on every card click and removed in InAppClosed. The handler reads
-            // _paymentInfo, so it always uses the most recent attempt.
+            // Subscribed once on each card click, after removing an earlier click's subscription,
+            // and removed in InAppClosed. The handler reads _paymentInfo, so it always uses the
+            // most recent attempt.
+            _inAppSuccessfulPaymentDetector.SuccessfulPaymentDetectedEvent -= OnInAppSuccessfulPaymentDetectorOnSuccessfulPaymentDetectedEvent;
             _inAppSuccessfulPaymentDetector.SuccessfulPaymentDetectedEvent += OnInAppSuccessfulPaymentDetectorOnSuccessfulPaymentDetectedEvent;
             SendAnalyticsOnFastspringButtonClicked(offerAcceptedEventArgs, fromDiscount, _paymentInfo.PaymentSessionId);
             // Starts as true, so only an in-app system that reports a result can send the flow
