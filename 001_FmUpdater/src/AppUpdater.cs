@@ -104,21 +104,25 @@ namespace FmUpdater
 
             try
             {
-                var responce = request.GetResponse();
-                if (responce != null)
+                using (var responce = request.GetResponse())
                 {
-                    var responceStream = responce.GetResponseStream();
-                    if (responceStream == null)
+                    if (responce != null)
                     {
-                        throw new WebException("Responce stream is null");
-                    }
+                        var responceStream = responce.GetResponseStream();
+                        if (responceStream == null)
+                        {
+                            throw new WebException("Responce stream is null");
+                        }
 
-                    StreamReader sr = new StreamReader(responceStream);
-                    manifest = sr.ReadToEnd().Trim();
-                }
-                else
-                {
-                    throw new WebException("Responce is null");
+                        using (StreamReader sr = new StreamReader(responceStream))
+                        {
+                            manifest = sr.ReadToEnd().Trim();
+                        }
+                    }
+                    else
+                    {
+                        throw new WebException("Responce is null");
+                    }
                 }
             }
             catch (Exception)
