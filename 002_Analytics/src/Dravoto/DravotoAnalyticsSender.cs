@@ -60,8 +60,13 @@ namespace Analytics.Dravoto
                     .PostAsync(_backendUrl, content)
                     .ContinueWith(task =>
                     {
+                        content.Dispose();
+                        if (task.Status == System.Threading.Tasks.TaskStatus.RanToCompletion)
+                        {
+                            task.Result.Dispose();
+                        }
                         /* IGNORE VIOLATION */
-                    }, System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted);
+                    });
             }
         }
     }

@@ -65,6 +65,12 @@ namespace Analytics.Funnels
                         _waiting.InsertRange(0, batch);
                     }
                 }
+
+                content.Dispose();
+                if (posted.Status == TaskStatus.RanToCompletion)
+                {
+                    posted.Result.Dispose();
+                }
             });
         }
     }
