@@ -15,10 +15,10 @@ namespace FmUpdater
     {
         #region Constants
 
-        private const string UpdateRequestStingBase = @"https://update.appvendor.example?";
+        private const string UpdateRequestStringBase = @"https://update.appvendor.example?";
 
         /// <summary>
-        /// The appSettings key that replaces <see cref="UpdateRequestStingBase"/>, so a host can point the check at another server.
+        /// The appSettings key that replaces <see cref="UpdateRequestStringBase"/>, so a host can point the check at another server.
         /// </summary>
         public const string UpdateRequestStringBaseSettingKey = "FmUpdater.UpdateRequestStringBase";
 
@@ -69,9 +69,8 @@ namespace FmUpdater
                 lang = "jp";
             }
 
-            string requestBase = ConfigurationManager.AppSettings[UpdateRequestStringBaseSettingKey] ?? UpdateRequestStingBase;
-            string updateRequestSting = requestBase + "id=" + appName + "&hl=" + lang + "&v=" + version;
-            return updateRequestSting;
+            string requestBase = ConfigurationManager.AppSettings[UpdateRequestStringBaseSettingKey] ?? UpdateRequestStringBase;
+            return requestBase + "id=" + appName + "&hl=" + lang + "&v=" + version;
         }
 
         private static UpdateInfo GetUpdateInfo(string updateInfoUrl)
@@ -104,17 +103,17 @@ namespace FmUpdater
 
             try
             {
-                using (var responce = request.GetResponse())
+                using (var response = request.GetResponse())
                 {
-                    if (responce != null)
+                    if (response != null)
                     {
-                        var responceStream = responce.GetResponseStream();
-                        if (responceStream == null)
+                        var responseStream = response.GetResponseStream();
+                        if (responseStream == null)
                         {
                             throw new WebException("Responce stream is null");
                         }
 
-                        using (StreamReader sr = new StreamReader(responceStream))
+                        using (StreamReader sr = new StreamReader(responseStream))
                         {
                             manifest = sr.ReadToEnd().Trim();
                         }

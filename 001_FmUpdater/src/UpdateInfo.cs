@@ -50,8 +50,7 @@ namespace FmUpdater
             ChangelogURL = string.Empty;
             try
             {
-                DateTime minDate = DateTime.MinValue;
-                ReleaseDate = minDate.ToShortDateString();
+                ReleaseDate = DateTime.MinValue.ToShortDateString();
             }
             catch (TypeInitializationException ex)
             {
