@@ -1,5 +1,3 @@
-using Analytics.Events.KingLevel;
-
 namespace Analytics
 {
 	public interface IAnalytics

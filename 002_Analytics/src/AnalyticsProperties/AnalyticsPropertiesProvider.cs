@@ -15,13 +15,13 @@ namespace Analytics.AnalyticsProperties
 			_analyticsSettingsUri = analyticsSettingsUri;
 		}
 
-		public AnalyticsProperties GetAnalyticsProperties(AnalyticsProperties defaulValueProperties)
+		public AnalyticsProperties GetAnalyticsProperties(AnalyticsProperties defaultValueProperties)
 		{
-			AnalyticsProperties result = defaulValueProperties;
+			AnalyticsProperties result = defaultValueProperties;
 			try
 			{
 				result = JsonConvert.DeserializeObject<AnalyticsProperties>(
-					_client.GetStringAsync(_analyticsSettingsUri).Result) ?? defaulValueProperties;
+					_client.GetStringAsync(_analyticsSettingsUri).Result) ?? defaultValueProperties;
 			}
 			catch(Exception)
 			{

@@ -21,7 +21,7 @@ namespace Analytics.Dravoto
             _isAllowedSendToServer = analyticProperties.AllowedSendToServer;
         }
 
-        public bool Send(global::Analytics.IEvent @event)
+        public bool Send(IEvent @event)
         {
             switch (@event)
             {

@@ -153,10 +153,9 @@ namespace Analytics.Funnels
                     break;
 
                 case ClickPaymentButtonEvent clickPaymentButtonEvent:
-                    object parameters = CreateParameters(clickPaymentButtonEvent);
                     SendEvent(FunnelEventBuilder.Create(_userId, _sessionId, _application)
                                                 .WithName("Execute command")
-                                                .WithParameters(parameters)
+                                                .WithParameters(CreateParameters(clickPaymentButtonEvent))
                                                 .WithElapsedTime(elapsedTime));
                     break;
 
@@ -427,7 +426,7 @@ namespace Analytics.Funnels
                 case JoinEvent joinEvent:
                     SendEvent(FunnelEventBuilder.Create(_userId, _sessionId, _application)
                         .WithName("Click")
-                        .WithLabel($"Join " + (joinEvent.ToEnable ? "ToEnable" : "ToDisable"))
+                        .WithLabel("Join " + (joinEvent.ToEnable ? "ToEnable" : "ToDisable"))
                         .WithElapsedTime(elapsedTime));
                     break;
                 case ShowInsertKeyWindowEvent _:
@@ -494,7 +493,7 @@ namespace Analytics.Funnels
                 case ShowSurveyAfterOfferEvent _:
                     SendEvent(FunnelEventBuilder.Create(_userId, _sessionId, _application)
                         .WithName("Show")
-                        .WithLabel($"SurveyAfterOffer")
+                        .WithLabel("SurveyAfterOffer")
                         .WithElapsedTime(elapsedTime));
                     break;
                 case OkSurveyButtonClickedEvent okSurveyButton:
@@ -506,7 +505,7 @@ namespace Analytics.Funnels
                 case CloseSurveyButtonClickedEvent _:
                     SendEvent(FunnelEventBuilder.Create(_userId, _sessionId, _application)
                         .WithName("Close")
-                        .WithLabel($"SurveyAfterOffer")
+                        .WithLabel("SurveyAfterOffer")
                         .WithElapsedTime(elapsedTime));
                     break;
                 case SplitTests.EmailCollectingSoft.GoogleLogin googleLogin:
@@ -577,17 +576,14 @@ namespace Analytics.Funnels
                         .WithElapsedTime(elapsedTime));
                     break;
                 case FvdClickPayOnPaymentButtonEvent fvdClickPayOnPaymentButtonEvent:
-                    string fvdParameterPackType = fvdClickPayOnPaymentButtonEvent.PackName;
-                    string fvdParameterPaySystem = fvdClickPayOnPaymentButtonEvent.PaySystem;
-                    string fvdParameterPaymentType = fvdClickPayOnPaymentButtonEvent.PaymentType;
                     SendEvent(FunnelEventBuilder.Create(_userId, _sessionId, _application)
                         .WithName("Click")
                         .WithLabel("Payment system")
                         .WithParameters(new
                         {
-                            PackType = fvdParameterPackType,
-                            PaymentType = fvdParameterPaymentType,
-                            PaySystem = fvdParameterPaySystem
+                            PackType = fvdClickPayOnPaymentButtonEvent.PackName,
+                            fvdClickPayOnPaymentButtonEvent.PaymentType,
+                            fvdClickPayOnPaymentButtonEvent.PaySystem
                         })
                         .WithElapsedTime(elapsedTime));
                     break;
@@ -607,90 +603,64 @@ namespace Analytics.Funnels
                 case AddUrlToDownloadEvent addUrlToDownloadEvent:
                     if (addUrlToDownloadEvent.IsValidLink == null)
                         break;
-                    string url = addUrlToDownloadEvent.Url;
-                    int isValidFvdParameter = addUrlToDownloadEvent.IsValidLink.Value ? 1 : 0;
-                    int videoCount = addUrlToDownloadEvent.VideoCount;
-                    object addUrlToDownloadParameters = new
-                    {
-                        Valid = isValidFvdParameter,
-                        Url = url,
-                        VideoCount = videoCount
-                    };
                     SendEvent(FunnelEventBuilder.Create(_userId, _sessionId, _application)
                         .WithName("Add link")
-                        .WithParameters(addUrlToDownloadParameters)
+                        .WithParameters(new
+                        {
+                            Valid = addUrlToDownloadEvent.IsValidLink.Value ? 1 : 0,
+                            addUrlToDownloadEvent.Url,
+                            addUrlToDownloadEvent.VideoCount
+                        })
                         .WithElapsedTime(elapsedTime));
                     break;
                 case StartDownloadEvent startDownloadEvent:
-                    string startDownloadEventParameterFormat = startDownloadEvent.Format;
-                    long startDownloadEventParameterSize = startDownloadEvent.Size;
-                    string startDownloadEventParameterLenth = startDownloadEvent.Duration;
-                    string startDownloadEventVideoQuality = startDownloadEvent.VideoQuality;
-                    object startDownloadEventParameters = new
-                    {
-                        Format = startDownloadEventParameterFormat,
-                        Size = startDownloadEventParameterSize,
-                        Duration = startDownloadEventParameterLenth,
-                        VideoQuality = startDownloadEventVideoQuality,
-                    };
                     SendEvent(FunnelEventBuilder.Create(_userId, _sessionId, _application)
                         .WithName("Start video download")
-                        .WithParameters(startDownloadEventParameters)
+                        .WithParameters(new
+                        {
+                            startDownloadEvent.Format,
+                            startDownloadEvent.Size,
+                            startDownloadEvent.Duration,
+                            startDownloadEvent.VideoQuality
+                        })
                         .WithElapsedTime(elapsedTime));
                     break;
                 case FvdVideoDownloadEvent downloadEvent:
-                    string parameterFormat = downloadEvent.Format;
-                    long parameterSize = downloadEvent.Size;
-                    string parameterDuration = downloadEvent.Duration;
-                    string parameterQuality = downloadEvent.VideoQuality;
-                    object parametrs = new
-                    {
-                        Format = parameterFormat,
-                        Size = parameterSize,
-                        Duration = parameterDuration,
-                        VideoQuality = parameterQuality
-                    };
                     SendEvent(FunnelEventBuilder.Create(_userId, _sessionId, _application)
                         .WithName("Video download")
-                        .WithParameters(parametrs)
+                        .WithParameters(new
+                        {
+                            downloadEvent.Format,
+                            downloadEvent.Size,
+                            downloadEvent.Duration,
+                            downloadEvent.VideoQuality
+                        })
                         .WithElapsedTime(elapsedTime));
                     break;
                 case StartPlaylistDownloadEvent startPlaylist:
-                    string startPlaylistParameterFormat = startPlaylist.Format;
-                    long startPlaylistParameterSize = startPlaylist.Size;
-                    string startPlaylistParameterDuration = startPlaylist.Duration;
-                    string startPlaylistParameterVideoQuality = startPlaylist.VideoQuality;
-                    int startPlaylistParameterCountVideo = startPlaylist.CountVideo;
-                    object startPlaylistParameters = new
-                    {
-                        Format = startPlaylistParameterFormat,
-                        Size = startPlaylistParameterSize,
-                        Duration = startPlaylistParameterDuration,
-                        VideoQuality = startPlaylistParameterVideoQuality,
-                        CountVideo = startPlaylistParameterCountVideo
-                    };
                     SendEvent(FunnelEventBuilder.Create(_userId, _sessionId, _application)
                         .WithName("Start playlist download")
-                        .WithParameters(startPlaylistParameters)
+                        .WithParameters(new
+                        {
+                            startPlaylist.Format,
+                            startPlaylist.Size,
+                            startPlaylist.Duration,
+                            startPlaylist.VideoQuality,
+                            startPlaylist.CountVideo
+                        })
                         .WithElapsedTime(elapsedTime));
                     break;
                 case StopPlaylistDownloadEvent downloadPlaylist:
-                    string parameterFormatDownloadPlaylist = downloadPlaylist.Format;
-                    double parameterSizeDownloadPlaylist = downloadPlaylist.Size;
-                    string parameterDurationDownloadPlaylist = downloadPlaylist.Duration;
-                    string parameterVideoQualityDownloadPlaylist = downloadPlaylist.VideoQuality;
-                    int parameterCountVideoDownloadPlaylist = downloadPlaylist.CountVideo;
-                    object parametersDownloadPlaylist = new
-                    {
-                        Format = parameterFormatDownloadPlaylist,
-                        Size = parameterSizeDownloadPlaylist,
-                        Duration = parameterDurationDownloadPlaylist,
-                        VideoQuality = parameterVideoQualityDownloadPlaylist,
-                        CountVideo = parameterCountVideoDownloadPlaylist
-                    };
                     SendEvent(FunnelEventBuilder.Create(_userId, _sessionId, _application)
                         .WithName("Playlist download")
-                        .WithParameters(parametersDownloadPlaylist)
+                        .WithParameters(new
+                        {
+                            downloadPlaylist.Format,
+                            downloadPlaylist.Size,
+                            downloadPlaylist.Duration,
+                            downloadPlaylist.VideoQuality,
+                            downloadPlaylist.CountVideo
+                        })
                         .WithElapsedTime(elapsedTime));
                     break;
                 case InfinitePackShowOfferEvent infinitePackOffer:

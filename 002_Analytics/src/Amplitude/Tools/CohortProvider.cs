@@ -13,8 +13,7 @@ namespace Analytics.Amplitude.Tools
 		public string GetCohortWeek()
 		{
 			var week = _applicationStartupDateTime.StartOfWeek(DayOfWeek.Monday);
-			string result = week.ToString("dd.MM.yyyy") + "-" + week.AddDays(6).ToString("dd.MM.yyyy");
-			return result;
+			return week.ToString("dd.MM.yyyy") + "-" + week.AddDays(6).ToString("dd.MM.yyyy");
 		}
 
 		public string GetCohortDay()
