@@ -42,13 +42,13 @@ namespace SplitTesting
 
         private void CheckIfGroupsDeclaredForType(Type test)
         {
-            var nestedSplitTestGroupField = test.GetNestedType("Groups");
-            if (nestedSplitTestGroupField == null)
+            var groupsType = test.GetNestedType("Groups");
+            if (groupsType == null)
             {
                 throw new Exception(string.Format("Test {0} doesn't contain Groups nested type", test.Name));
             }
 
-            var groupFieldsInfo = nestedSplitTestGroupField.GetFields(BindingFlags.Static | BindingFlags.Public);
+            var groupFieldsInfo = groupsType.GetFields(BindingFlags.Static | BindingFlags.Public);
             foreach (var info in groupFieldsInfo)
             {
                 if (!(info.GetValue(null) is SplitTestGroup))
@@ -129,17 +129,17 @@ namespace SplitTesting
         {
             if (!test.Identifier.ContainsOnlyAllowedCharacters())
             {
-                ShowCharsIncorrectException(nameof(test.Identifier), test.Identifier);
+                ThrowCharsIncorrectException(nameof(test.Identifier), test.Identifier);
             }
 
             if (!test.StorageKey.ContainsOnlyAllowedCharacters())
             {
-                ShowCharsIncorrectException(nameof(test.StorageKey), test.StorageKey);
+                ThrowCharsIncorrectException(nameof(test.StorageKey), test.StorageKey);
             }
 
             if (!test.PaymentParametersIdentifier.ContainsOnlyAllowedCharacters())
             {
-                ShowCharsIncorrectException(nameof(test.PaymentParametersIdentifier), test.PaymentParametersIdentifier);
+                ThrowCharsIncorrectException(nameof(test.PaymentParametersIdentifier), test.PaymentParametersIdentifier);
             }
         }
 
@@ -260,7 +260,7 @@ namespace SplitTesting
             return croupier.RollTheDice(splitTest.TestGroups.ToList());
         }
 
-        internal static void ShowCharsIncorrectException(string propertyName, string value)
+        internal static void ThrowCharsIncorrectException(string propertyName, string value)
         {
             throw new Exception(string.Format("Test {0} {1} contains bad characters, book a discussion please", propertyName, value));
         }
