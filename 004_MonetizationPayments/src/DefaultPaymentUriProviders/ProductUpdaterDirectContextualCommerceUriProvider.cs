@@ -34,15 +34,11 @@ namespace Monetization.Payments.DefaultPaymentUriProviders
                 {"referrer", queryParameters.Referrer}
             };
 
-            const string writtenPath = "/ContextualCommerce";
-
-            var uriBuilder = new UriBuilder(_baseUri)
+            return new UriBuilder(_baseUri)
             {
-                Path = writtenPath,
+                Path = "/ContextualCommerce",
                 Query = new FormUrlEncodedContent(parametersDictionary).ReadAsStringAsync().Result,
-            };
-
-            return uriBuilder.Uri;
+            }.Uri;
         }
     }
 }
