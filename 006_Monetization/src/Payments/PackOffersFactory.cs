@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Monetization.Payments.PriceProvidersInterfaces;
-using Toggling;
 
 namespace Monetization.Payments
 {
@@ -23,12 +22,9 @@ namespace Monetization.Payments
 			// ICrossedOutSubscriptionPricesProvider throws InvalidCastException before any offer
 			// is built.
 			var pricesProvider = (ICrossedOutSubscriptionPricesProvider) subscriptionPricesProvider;
-			var megaPackProductId = GetMegaPackUnlimited();
-			var megaPackTrial = GetMegaPackTrial();
-			var megaPackOneMonth = GetMegaPackOneMonth();
 			var unlimited = new Offer(
 				subscriptionPricesProvider.GetUnlimitedPeriodPrice(),
-				megaPackProductId,
+				GetMegaPackUnlimited(),
 				PackType.MegaPack,
 				OfferType.OneTimeOfferRegularPriceUnlimited,
 				_currency,
@@ -38,7 +34,7 @@ namespace Monetization.Payments
 			// its recurring price. The one-month offer sets no recurring price.
 			var trial = new SubscriptionOffer(
 				subscriptionPricesProvider.GetInitialShortPeriodPrice(),
-				megaPackTrial,
+				GetMegaPackTrial(),
 				PackType.MegaPack,
 				OfferType.OneTimeSubscriptionOfferRegularPrice7Days,
 				_currency,
@@ -46,7 +42,7 @@ namespace Monetization.Payments
 				recurringPrice: subscriptionPricesProvider.GetShortPeriodPrice());
 			var oneMonth = new SubscriptionOffer(
 				subscriptionPricesProvider.GetInitialLongPeriodPrice(),
-				megaPackOneMonth,
+				GetMegaPackOneMonth(),
 				PackType.MegaPack,
 				OfferType.OneTimeSubscriptionOfferRegularPrice1Month,
 				_currency,
@@ -57,13 +53,11 @@ namespace Monetization.Payments
 
 		private static Products GetMegaPackOneMonth()
 		{
-			Configuration.IsEnabled<FoundlingBuildConfigToggle>();
 			return Products.MegaPack1MonthSubscriptionEverywhere;
 		}
 
 		private static Products GetMegaPackTrial()
 		{
-			Configuration.IsEnabled<FoundlingBuildConfigToggle>();
 			return Products.MegaPack7DaysTrialEverywhere;
 		}
 
@@ -89,25 +83,23 @@ namespace Monetization.Payments
 		public IOffer GetPackThroughExitOffer(IUnlimitedPriceProvider exitOfferPriceProvider,
 			IDiscountAmountProvider exitOfferDiscountAmountProvider)
 		{
-			var megaPackOffer = new Offer(exitOfferPriceProvider.GetUnlimitedPrice(),
+			return new Offer(exitOfferPriceProvider.GetUnlimitedPrice(),
 				GetMegaPackExitOffer(),
 				PackType.MegaPack, OfferType.OneTimeOfferRegularPriceUnlimited,
 				_currency,
 				discountAmount: exitOfferDiscountAmountProvider.GetDiscountAmount());
-			return megaPackOffer;
 		}
 
 		public IOffer GetPremiumSupportPackThroughExitOffer(IUnlimitedPriceProvider exitOfferPriceProvider,
 			IDiscountAmountProvider discountAmountProvider)
 		{
 			// Fixed price of 14.95 with a fixed discount of 10.
-			var premiumSupportPackOffer = new Offer(14.95m,
+			return new Offer(14.95m,
 				GetPremiumSupportPackExitOffer(),
 				PackType.PremiumSupport,
 				OfferType.OneTimeOfferRegularPriceUnlimited,
 				_currency,
 				discountAmount: 10m);
-			return premiumSupportPackOffer;
 		}
 	}
 }

@@ -213,7 +213,7 @@ namespace Monetization.Payments
 					return "dravotovideoconvertermegapackunlimited";
 				case Products.DravotoMegaPack1Year:
 					return "dravotovideoconvertermegapack1year";
-				//wep pack
+				//web pack
 				case Products.DravotoWebPack1Year:
 					return "dravotovideoconverterwebpack1year";
 				case Products.WebPackUnlimited:

@@ -103,7 +103,7 @@ namespace Monetization.Wizards.ExitOffer
             _stateMachine.OfferShow += ShowOffer;
             _stateMachine.EnterKeyShow += KeyEnter;
             _stateMachine.UrlPayPalOpening += UrlPayPalOpening;
-            _stateMachine.UrlFastspringOpening += UrlOpening;
+            _stateMachine.UrlFastspringOpening += UrlFastspringOpening;
             _stateMachine.EnterReceivedKeyShow += EnterReceivedKey;
             _stateMachine.WaitingForKeyShow += WaitingForKey;
             _stateMachine.InAppClosed += InAppClosed;
@@ -246,7 +246,7 @@ namespace Monetization.Wizards.ExitOffer
             _stateMachine.Fire(ExitOfferStateMachineTrigger.UrlOpened);
         }
 
-        private void UrlOpening(object sender, OfferAcceptedEventArgs offerAcceptedEventArgs)
+        private void UrlFastspringOpening(object sender, OfferAcceptedEventArgs offerAcceptedEventArgs)
         {
             OfferAccepted?.Invoke();
             _paymentInfo = new PaymentInfo(Guid.NewGuid(), offerAcceptedEventArgs.Offer, _megaPackPurchaseFormSource);

@@ -186,8 +186,7 @@ namespace Monetization.Wizards.ExitOffer
         {
             OfferAccepted?.Invoke();
 
-            var paymentInfo = new PaymentInfo(Guid.NewGuid(), offerAcceptedEventArgs.Offer);
-            UrlFastspringOpeningInternal(paymentInfo);
+            UrlFastspringOpeningInternal(new PaymentInfo(Guid.NewGuid(), offerAcceptedEventArgs.Offer));
             _stateMachine.Fire(ExitOfferStateMachineTrigger.UrlOpened);
         }
         /// <summary>
