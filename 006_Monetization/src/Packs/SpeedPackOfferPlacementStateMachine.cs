@@ -1,5 +1,4 @@
 using Common.Experiments.Tools;
-using Stateless;
 
 namespace Monetization.Packs
 {
