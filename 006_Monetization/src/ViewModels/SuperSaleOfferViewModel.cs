@@ -73,12 +73,12 @@ namespace Monetization.ViewModels
             // For example, a "de-DE" culture gives "de" and "/Resources/ic_cornerDE.png".
             // Languages not listed get the plain corner image.
             var twoLetterIso = _cultureInfo.TwoLetterISOLanguageName;
-            string decision = "/Resources/ic_corner.png";
+            string imagePath = "/Resources/ic_corner.png";
             if (_cornerLanguages.Contains(twoLetterIso))
             {
-                decision = $"/Resources/ic_corner{twoLetterIso.ToUpper()}.png";
+                imagePath = $"/Resources/ic_corner{twoLetterIso.ToUpper()}.png";
             }
-            return decision;
+            return imagePath;
         }
 
         public bool IsVisible
